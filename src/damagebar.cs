@@ -95,6 +95,7 @@ public class damagebar : MonoBehaviour
         if (other.tag.Equals("Player"))
         {
             isparking = true;
+            isincrease = true;
             Debug.Log("increase");
         }
     }
@@ -105,6 +106,7 @@ public class damagebar : MonoBehaviour
             isparking = false;
             // Leaving the zone discards all bar progress.
             bar.fillAmount = 0;
+            StartCoroutine(wait());
             Debug.Log("increase");
         }
     }

@@ -168,6 +168,23 @@ public class JobTests
 	}
 
 	[Fact]
+	public void ParkingClearsTheLevel ()
+	{
+		Play ("click play", "click level1", "click ok", "enter parking", "wait 3", "exit parking", "wait 5");
+		Assert.Equal (0, Start.Find ("damagebar").GetComponent<Image> ().fillAmount);
+		Assert.False (Shown ("levelcleared"));
+		string screen = Play ("click play", "click level1", "click ok", "enter parking", "wait 4.1");
+		Assert.True (Shown ("levelcleared"));
+		Assert.False (Shown ("mainscreen"));
+		Assert.Equal (0, Ads (screen));
+		screen = Play ("click play", "click level1", "click ok", "enter parking", "wait 6.1");
+		Assert.False (Shown ("timer") || Shown ("damagebar"));
+		Assert.True (AudioListener.pause);
+		Assert.Equal (1, Ads (screen));
+		Assert.Equal (0, Time.timeScale);
+	}
+
+	[Fact]
 	public void AdsShow ()
 	{
 		Assert.Equal (1, Ads (Play ("click play", "click level1", "click ads")));
