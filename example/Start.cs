@@ -43,7 +43,7 @@ public static class Start
 				}
 				break;
 			case "drive":
-				Find ("car").transform.position = new Vector3 (float.Parse (words [1]), 0, float.Parse (words [2]));
+				player.transform.position = new Vector3 (float.Parse (words [1]), 0, float.Parse (words [2]));
 				break;
 			case "enter":
 				if (trigger != null)
