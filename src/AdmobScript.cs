@@ -38,7 +38,7 @@ string adUnitId = "YOUR_IOS_ADMOB_INTERSTITIAL_AD_UNIT_ID";
 string adUnitId = "unexpected_platform";
 #endif
 
-        interstitial = new InterstitialAd(adUnitId);
+        if (interstitial != null) interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);

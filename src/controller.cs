@@ -97,41 +97,41 @@ public GameObject levelfailed;
 	public void next1(){
 		Application.LoadLevel ("level2");
 		// Loading takes effect only at the end of the frame, so the save below still runs. Each
-		// nextN stores N+1, the number of buttons Start enables. The value written last replaces
-		// any earlier one.
-		PlayerPrefs.SetInt ("levelsUnlocked",2);
+		// nextN stores N+1, the number of buttons Start enables, unless more are already unlocked:
+		// replaying a level locks none.
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 2));
 	}
 public void next2(){
 		Application.LoadLevel ("level3");
-		PlayerPrefs.SetInt ("levelsUnlocked",3);
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 3));
 	}
 public void next3(){
 		Application.LoadLevel ("level4");
-		PlayerPrefs.SetInt ("levelsUnlocked",4);
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 4));
 	}
 public void next4(){
 		Application.LoadLevel ("level5");
-		PlayerPrefs.SetInt ("levelsUnlocked",5);
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 5));
 	}
 public void next5(){
 		Application.LoadLevel ("level6");
-		PlayerPrefs.SetInt ("levelsUnlocked",6);
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 6));
 	}
 public void next6(){
 		Application.LoadLevel ("level7");
-		PlayerPrefs.SetInt ("levelsUnlocked",7);
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 7));
 	}
 public void next7(){
 		Application.LoadLevel ("level8");
-		PlayerPrefs.SetInt ("levelsUnlocked",8);
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 8));
 	}
 public void next8(){
 		Application.LoadLevel ("level9");
-		PlayerPrefs.SetInt ("levelsUnlocked",9);
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 9));
 	}
 	public void next9(){
 		Application.LoadLevel ("level10");
-		PlayerPrefs.SetInt ("levelsUnlocked",10);
+		PlayerPrefs.SetInt ("levelsUnlocked",Mathf.Max (PlayerPrefs.GetInt ("levelsUnlocked", 0), 10));
 	}
 public void ok()
 	{

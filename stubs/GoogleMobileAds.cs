@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads (AdMob) service: no network and no real ad. LoadAd loads an
-// interstitial at once; Show prints one line where the ad would play and uses it up.
+// interstitial at once; Show prints one line where the ad would play and uses it up; Destroy releases it.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -19,6 +19,7 @@ namespace GoogleMobileAds.Api
 		public InterstitialAd (string adUnitId) { this.adUnitId = adUnitId; }
 		public void LoadAd (AdRequest request) { loaded = true; }
 		public bool IsLoaded () { return loaded; }
+		public void Destroy () { loaded = false; }
 		public void Show ()
 		{
 			if (loaded)

@@ -100,6 +100,11 @@ namespace UnityEngine
 		public static float deltaTime { get { return unscaledDeltaTime * timeScale; } }
 	}
 
+	public static class Mathf
+	{
+		public static int Max (int a, int b) { return Math.Max (a, b); }
+	}
+
 	public static class AudioListener
 	{
 		public static bool pause;

@@ -100,6 +100,10 @@ public class JobTests
 		Play ();
 		Assert.True (Start.Find ("level2").GetComponent<Button> ().interactable);
 		Assert.False (Start.Find ("level3").GetComponent<Button> ().interactable);
+		Play ("click play", "click level2", "click next2");
+		Play ("click play", "click level1", "click next1");
+		Play ();
+		Assert.True (Start.Find ("level3").GetComponent<Button> ().interactable);
 	}
 
 	[Fact]
