@@ -30,7 +30,7 @@ public GameObject script;
 	if(TimeOfLevel > 0)
 			{ 
 				// The cast truncates, so 59.7 seconds shows as 0 : 59.
-				TimerText.text  =  ToMiutesSeconds((int)TimeOfLevel);
+				TimerText.text  =  ToMinutesSeconds((int)TimeOfLevel);
 		}
 			else if (TimeOfLevel <= 0) {
 	onscreen.SetActive (false);
@@ -42,7 +42,7 @@ public GameObject script;
 
 }
 	}
-string ToMiutesSeconds (int time)
+string ToMinutesSeconds (int time)
 	{
 		int mins = time / 60;
 				int secs = time % 60;
