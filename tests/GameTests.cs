@@ -6,10 +6,10 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test a job of the game, each typed into the start as a player would, from no saved progress.
-public class JobTests
+// Tests of the game, each typed into the start as a player would, from no saved progress.
+public class GameTests
 {
-	public JobTests () { File.Delete ("PlayerPrefs.txt"); }
+	public GameTests () { File.Delete ("PlayerPrefs.txt"); }
 
 	static string Play (params string[] commands)
 	{
